@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CameraFollowCar : MonoBehaviour {
+	//Follow target
+	public Transform target;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		//Move camera as the target
+		transform.position = new Vector3 (target.position.x,target.position.y, target.position.z-10);
+	}
+}
