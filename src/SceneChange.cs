@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SceneChange : MonoBehaviour {
+	public static void ChangeScene (string name) {
+		Application.LoadLevel (name);
+	}
+}
