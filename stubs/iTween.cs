@@ -24,6 +24,7 @@ public class iTween : MonoBehaviour
 	float elapsed;
 	Vector3 from;
 
+	// iTween preloads here; each tween adds its own component, so there is nothing to prepare.
 	public static void Init (GameObject target)
 	{
 	}
