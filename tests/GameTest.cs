@@ -6,12 +6,18 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // Each test starts scenes through the example's host, with a save folder of its own.
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected GameTest ()
 	{
 		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "roadgame-tests", Guid.NewGuid ().ToString ());
 		AudioController.playing.Clear ();
+	}
+
+	public void Dispose ()
+	{
+		if (Directory.Exists (Application.persistentDataPath))
+			Directory.Delete (Application.persistentDataPath, true);
 	}
 
 	protected static Main Game {
