@@ -58,7 +58,7 @@ public class Box : MonoBehaviour {
 			// car comes within range.
 			rigidbody2D.Sleep();
 			//Distance from the car to less than 60 are activated
-			if(transform.position.x-Main.GetSingle().gameRunctrl.car.transform.position.x<=60)
+			if(Main.GetSingle().gameRunctrl.car && transform.position.x-Main.GetSingle().gameRunctrl.car.transform.position.x<=60)
 			{
 				isActive=true;
 			}
@@ -80,10 +80,10 @@ public class Box : MonoBehaviour {
 	void OnCollisionStay2D(Collision2D coll)
 	{
 		//Box is destroyed when  impact force is greater than the set value
-		if(coll.relativeVelocity.magnitude>=destorySpeed)
+		if(coll.relativeVelocity.magnitude>=destorySpeed && !breakctrl)
 		{
-			// Runs on every contact frame, but Destroy is deferred to the end of the frame, so a
-			// second contact in the same step could spawn another broken copy.
+			// Runs on every contact frame, but Destroy is deferred to the end of the frame, so
+			// breakctrl keeps a second contact in the same step from spawning another broken copy.
 			breakctrl=((GameObject)Instantiate(breakBox)).GetComponent<BreakCtrl>();
 			breakctrl.gameObject.transform.localScale=transform.localScale;
 			breakctrl.gameObject.transform.position=transform.position;

@@ -27,7 +27,7 @@ public class CameraFollow : MonoBehaviour {
 	void BoostShake(){
 		// The looping shake starts once when boost turns on and is stopped by name once it turns
 		// off; the flag keeps it from restarting every step.
-		if(car.boostOpen && car.boostTime>0){
+		if(car && car.boostOpen && car.boostTime>0){
 			if(!boosting){
 				iTween.ShakePosition(tkcamera,iTween.Hash("time",100,"name","Boosting","x",0.1f,"y",0.1f,"islocal",true,"looptype", iTween.LoopType.loop)); 
 				boosting=true;
@@ -70,7 +70,6 @@ public class CameraFollow : MonoBehaviour {
 			targetY=player.position.y-yMargin;
 		//Camera movement
 		transform.position = new Vector3(targetX, targetY, zFix);
-		// BoostShake dereferences car, so tracking fails before the car is found.
 		BoostShake();
 	}
 

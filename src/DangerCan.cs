@@ -74,7 +74,7 @@ public class DangerCan : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate(){
 		if(!isActive){
-			if((transform.position.x - Main.GetSingle().gameRunctrl.car.transform.position.x) > 50)
+			if(!Main.GetSingle().gameRunctrl.car || (transform.position.x - Main.GetSingle().gameRunctrl.car.transform.position.x) > 50)
 				return;
 			isActive = true;
 		}else{

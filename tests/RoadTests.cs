@@ -24,6 +24,11 @@ public class RoadTests : GameTest
 		Assert.False (piece.GetComponent<Collider2D> ().isTrigger);
 		Assert.Equal (0.1f / 4, piece.rigidbody2D.mass);
 		Assert.InRange (piece.transform.position.x, 9, 11);
+		Find ("box1").SendMessage ("OnCollisionStay2D", new Collision2D (Find ("car"), new Vector2 (12, 0)));
+		Find ("box1").SendMessage ("OnCollisionStay2D", new Collision2D (Find ("barrel"), new Vector2 (0, 12)));
+		Host.Run (0);
+		Assert.Equal (2, Played ("boxbreak"));
+		Assert.Equal (2, Game.gameRunctrl.gameRunUi.boxNumber);
 	}
 
 	[Fact]
@@ -225,6 +230,11 @@ public class RoadTests : GameTest
 		Assert.Equal (new Vector3 (20, 5, -10), Find ("carcamera").transform.position);
 		Do ("wait 2");
 		Assert.False (Find ("tkcamera").GetComponent<iTween> ());
+		Game.gameRunctrl.car = null;
+		GameObject early = (GameObject)Object.Instantiate (Find ("camera"));
+		Object.Instantiate (Find ("barrel"));
+		Do ("move car 40 5");
+		Assert.Equal (new Vector3 (35, 2, 0), early.transform.position);
 	}
 
 	[Fact]
