@@ -10,6 +10,6 @@ public class Gtext : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Displays the raw accelerometer reading every frame.
-		GetComponent<GUIText>().text = string.Empty+Input.acceleration.ToString();
+		GetComponent<GUIText>().text = Input.acceleration.ToString();
 	}
 }
