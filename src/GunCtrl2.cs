@@ -15,8 +15,6 @@ public class GunCtrl2 : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		car = gameObject.transform.parent.gameObject.GetComponent<CarCtrl> ();
-		
 		car = gameObject.transform.parent.gameObject.GetComponent<CarCtrl> ();	
 		
 		
@@ -70,9 +68,9 @@ public class GunCtrl2 : MonoBehaviour
 
 	void Fire ()
 	{	
-		GameObject bullet1 = (GameObject)Instantiate (rocket, loadTran.position, loadTran.rotation);
+		GameObject bullet = (GameObject)Instantiate (rocket, loadTran.position, loadTran.rotation);
 		// Rocket inherits car velocity plus a fixed boost, e.g. car at (20, 0) gives (50, 5).
-		bullet1.GetComponent<RocketCtrl> ().setSpeed (new Vector2 (car.rigidbody2D.velocity.x + 30, car.rigidbody2D.velocity.y + 5));
+		bullet.GetComponent<RocketCtrl> ().setSpeed (new Vector2 (car.rigidbody2D.velocity.x + 30, car.rigidbody2D.velocity.y + 5));
 		loadTran.localPosition = oldPosition;
 	}
 }
