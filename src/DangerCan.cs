@@ -10,7 +10,7 @@ public class DangerCan : MonoBehaviour {
 	void Start () {
 		if(gameObject.rigidbody2D){
 			rigidbody2D.isKinematic = false;
-			gameObject.rigidbody2D.collider2D.enabled = true;
+			collider2D.enabled = true;
 		}
 		
 	}
@@ -78,7 +78,7 @@ public class DangerCan : MonoBehaviour {
 				return;
 			isActive = true;
 		}else{
-			if((Main.GetSingle().gameRunctrl.carCamera.transform.position.x) - transform.position.x > 29){
+			if(Main.GetSingle().gameRunctrl.carCamera.transform.position.x - transform.position.x > 29){
 				Destroy(gameObject);
 			}
 		}

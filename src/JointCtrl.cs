@@ -26,7 +26,7 @@ public class JointCtrl : MonoBehaviour {
 						{
 								// The layer only changes once, when the countdown crosses zero.
 								// Later steps return early.
-								gameObject.rigidbody2D.gameObject.layer=10;
+								gameObject.layer=10;
 						}
 				}
 				// While this is positive, the part copies the car's velocity each physics step, so
@@ -34,7 +34,7 @@ public class JointCtrl : MonoBehaviour {
 				if(sameSpeedWitchCar>0)
 				{
 					sameSpeedWitchCar-=Time.deltaTime;
-							rigidbody2D.velocity = Main.GetSingle ().gameRunctrl.car.transform.rigidbody2D.velocity;
+							rigidbody2D.velocity = Main.GetSingle ().gameRunctrl.car.rigidbody2D.velocity;
 				}
 				
 		}
